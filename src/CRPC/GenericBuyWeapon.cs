@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace CRPC
+{
+    /// <summary>
+    /// Mission that unlocks one random weapon that is still locked, saves it and finishes in the
+    /// same frame.
+    /// </summary>
+    public class GenericBuyWeapon : GenericMission
+    {
+        public bool m_UnlockRandomWeapon;
+        //m_UnlockedWeaponList contains the index of all weapons that are still locked
+        List<int> m_UnlockedWeaponList = new List<int> ();
+
+        protected override void DoWorkingThings()
+        {
+
+            base.DoWorkingThings();
+
+            if (m_UnlockRandomWeapon)
+            {
+                // Only the first 7 weapon slots are looked at; a value of 0 in
+                // listOfUnlockedWeapons means locked.
+                for (int i = 0; i < 7; i++)
+                {
+                    //means weapon is still locked
+                    if (ConfigSaver.CONFIG_SAVER.parameters.listOfUnlockedWeapons[i] == 0)
+                        m_UnlockedWeaponList.Add(i);
+
+                }
+
+                // Range with ints excludes the top value, so the pick stays inside the list. The
+                // pick is then turned back into the real weapon slot.
+                int randomIndex = UnityEngine.Random.Range(0, m_UnlockedWeaponList.Count);
+
+                randomIndex = m_UnlockedWeaponList[randomIndex];
+
+                ConfigSaver.CONFIG_SAVER.parameters.listOfUnlockedWeapons[randomIndex] = 1;
+                // The unlock is saved before Finish, so it is kept even if the payout never runs.
+                ConfigSaver.CONFIG_SAVER.SaveConfig();
+
+                string weaponName = Pedestrian.MAIN_PEDESTRIAN.weaponList[randomIndex].gunName;
+
+                // This replaces the summary built from summaryTextList, so the completion screen
+                // names the weapon.
+                m_SummaryText = "You have unlocked " + weaponName;
+
+                Finish();
+            }
+        }
+
+
+
+    }
+}
