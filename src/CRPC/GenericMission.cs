@@ -318,6 +318,7 @@ namespace CRPC
                         GetComponent<Renderer>().enabled = rendererEnabledAtStarting;
                         GetComponent<Collider>().enabled = true;
                         MissionBase.gameObject.SetActive(true);
+                        indicator.gameObject.SetActive(true);
 
 
                         //Now, as we are visible in this method we call a function to make the indicator "follow" the player
@@ -428,8 +429,10 @@ namespace CRPC
                     missionState = MissionState.done;
                     break;
                 case MissionState.done:
-                    // The manager's current mission is cleared again on every frame spent in done.
-                    MissionManager.MISSION_MANAGER.actualEnabledMission = null;
+                    // The manager's current mission is cleared only while it is this one, not a
+                    // linked mission started in paying.
+                    if (MissionManager.MISSION_MANAGER.actualEnabledMission == this)
+                        MissionManager.MISSION_MANAGER.actualEnabledMission = null;
                     break;
             }
         }
