@@ -47,9 +47,9 @@ namespace CRPC
             switch (ownState)
             {
                 case cOwnState.driving:
-                    // Time keeps counting in any vehicle. The wrong type only shows a message and
-                    // does not stop the timer.
-                    if (MainManager.MAIN_MANAGER.mainCharacter.controllableType != GenericControllable.cControllableType.none)
+                    // Time keeps counting in any vehicle (anything but the pedestrian on foot). The
+                    // wrong type only shows a message and does not stop the timer.
+                    if (MainManager.MAIN_MANAGER.mainCharacter.controllableType != GenericControllable.cControllableType.pedestrian)
                     {
                         bool yusIsInsideATrueVehicle = false;
 
