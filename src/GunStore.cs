@@ -45,6 +45,19 @@ public class GunStore : MonoBehaviour
         m_WeaponList.Add(weapon);
     }
 
+    /// <summary>
+    /// Runs on the first opening, before OnEnable: the main pedestrian's weapons in slot order,
+    /// each unlocked as the save says.
+    /// </summary>
+    private void Awake()
+    {
+        for (int i = 0; i < Pedestrian.MAIN_PEDESTRIAN.weaponList.Count; i++)
+        {
+            Pedestrian.MAIN_PEDESTRIAN.weaponList[i].isUnlocked = CRPC.ConfigSaver.CONFIG_SAVER.parameters.listOfUnlockedWeapons[i] == 1;
+            SetWeapon(Pedestrian.MAIN_PEDESTRIAN.weaponList[i]);
+        }
+    }
+
     private void OnEnable()
     {
         m_CashText.text = "$ " + CRPC.ConfigSaver.CONFIG_SAVER.parameters.actualTotalCash;

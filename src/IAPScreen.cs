@@ -7,22 +7,41 @@ public class IAPScreen : MonoBehaviour
     private PurchaseSuccess m_PurchaseSuccess;
     private void OnEnable()
     {
+        StreamVideo.OnVideoFinished += OnVideoAdFinished;
     }
 
     private void OnDisable()
     {
+        StreamVideo.OnVideoFinished -= OnVideoAdFinished;
     }
 
     public void On1000CashClick()
     {
+        BuyCash(1000);
     }
 
     public void On4999CashClick()
     {
+        BuyCash(4999);
     }
 
     public void On10000CashClick()
     {
+        BuyCash(10000);
+    }
+
+    /// <summary>
+    /// Asks the store for the pack "cash_" + amount; a paid pack is credited like a video reward.
+    /// </summary>
+    private void BuyCash(int cash)
+    {
+        AppStore.Store.Buy("cash_" + cash, paid =>
+        {
+            if (paid)
+            {
+                OnVideoAdFinished(cash, RewardedVideoType.CashPurchase);
+            }
+        });
     }
 
     public void OnWatchVideoClick()
