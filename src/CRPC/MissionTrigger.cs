@@ -5,7 +5,7 @@ namespace CRPC
     /// <summary>
     /// Trigger on a mission's target (parking spot, mission point, contact). When the player, on foot
     /// or in the driven vehicle, enters it, the contact mission is told; without one the current
-    /// mission finishes.
+    /// mission finishes and the trigger is hidden.
     /// </summary>
     public class MissionTrigger : MonoBehaviour
     {
@@ -23,6 +23,8 @@ namespace CRPC
                 else
                 {
                     MissionManager.MISSION_MANAGER.FinishCurrentMission();
+                    // Reached: the point is no longer shown, so it can't finish a later mission.
+                    gameObject.SetActive(false);
                 }
             }
         }
