@@ -171,6 +171,7 @@ public class Scene
         ui.Mission = panel;
 
         bloodOverlay = Hidden("BloodOverlay", canvas);
+        bloodOverlay.AddComponent<CanvasGroup>();
         Set(player, "m_BloodController", Add<BloodController>(bloodOverlay, "m_AlphaSpeed", 2f));
 
         var buttonObject = Obj("InteractiveButton", gameUI);
@@ -311,6 +312,7 @@ public class Scene
 
         timelinePoint = Hidden("TimelinePoint", null);
         timelinePoint.transform.position = new Vector3(0, 0, 600);
+        timelinePoint.AddComponent<BoxCollider>();
         timelinePoint.AddComponent<MissionTrigger>();
         timeline = Mission<MissionTimeline>("TimelineMission", 17, new Vector3(0, 0, 550), "m_MissionPoint", timelinePoint.transform);
         buyAGun = Mission<GenericMission>("BuyAGunMission", 18, new Vector3(-200, 0, 50), "m_MissionType", MissionType.PurchaseWeapon);
