@@ -44,6 +44,9 @@ public class MissionLifecycleTests : SceneTest
         S.panel.OnAcceptClick();
         Frames(6);
         Assert.Equal(1000, Saved.actualTotalCash);
+        var save = Reloaded();
+        Assert.Equal(1000, save.actualTotalCash);
+        Assert.Equal(1, save.listOfDoneMissions[S.linkedStory.index]);
     }
 
     [Fact]

@@ -23,6 +23,9 @@ public abstract class SceneTest
 
     protected static ConfigParameters Saved => ConfigSaver.CONFIG_SAVER.parameters;
 
+    /// <summary>The game restarted: a new ConfigSaver reads the save file back.</summary>
+    protected static ConfigParameters Reloaded() => new GameObject("Restart").AddComponent<ConfigSaver>().parameters;
+
     protected static void Frames(int count = 1)
     {
         for (int i = 0; i < count; i++)

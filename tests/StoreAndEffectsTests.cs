@@ -269,8 +269,6 @@ public class StoreAndEffectsTests : SceneTest
         return null;
     }
 
-    private static ConfigParameters Reloaded() => new GameObject("Restart").AddComponent<ConfigSaver>().parameters;
-
     private static float Peak(CanvasGroup group)
     {
         float peak = 0;

@@ -420,6 +420,7 @@ namespace CRPC
                     // passed by force.
                     ConfigSaver.CONFIG_SAVER.parameters.actualTotalCash += missionPayment;
                     ConfigSaver.CONFIG_SAVER.parameters.listOfDoneMissions[index] = 1;
+                    SaveMissionProgress();
                     if (linkedMission)
                     {
                         linkedMission.InitialiseMissionIfIsPossible(true);
@@ -473,7 +474,7 @@ namespace CRPC
 
         public void SaveMissionProgress()
         {
-
+            ConfigSaver.CONFIG_SAVER.SaveConfig();
         }
 
         //Some missions uses this in order to add parameter to it
