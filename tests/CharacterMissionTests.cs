@@ -230,14 +230,23 @@ public class CharacterMissionTests : SceneTest
     }
 
     [Fact]
-    public void ACrowdDeathFailsTheTimeBomb()
+    public void ACrowdDeathFailsTheTimeBombAndTheRetryBringsTheEnemiesBack()
     {
         StartMission(S.timeBomb);
         Frames();
         S.bombCrowd.TakeDamage(100);
+        S.bombEnemies[0].TakeDamage(100);
         Frames();
         Assert.Equal("MISSION FAILED!", S.genericInfo.text);
         Assert.False(S.timeBomb.GetWeAreInsideAMission());
+
+        StartMission(S.timeBomb);
+        Frames();
+        for (int i = 0; i < S.bombEnemies.Count; i++)
+        {
+            Assert.True(S.bombEnemies[i].alive && S.bombEnemies[i].gameObject.activeSelf);
+            Assert.Equal(new Vector3(-420, 0, 10 * i), S.bombEnemies[i].transform.position);
+        }
     }
 
     [Fact]

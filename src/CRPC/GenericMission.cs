@@ -392,8 +392,8 @@ namespace CRPC
 
                     missionState = MissionState.showingContract;
                     break;
-                // Waits in readingSummary until ChangeMissionState is called, which starts the
-                // working state without calling Reset.
+                // Waits in readingSummary until ChangeMissionState is called, which resets the
+                // mission and starts the working state.
                 case MissionState.showingContract:
                     UIManager.Instance.Mission.MissionStart(descriptionText);
                     missionState = MissionState.readingSummary;
@@ -442,6 +442,7 @@ namespace CRPC
         {
             if (missionState == MissionState.readingSummary)
             {
+                Reset();
                 missionState = MissionState.working;
 
                 OnMissionStart();
