@@ -58,7 +58,7 @@ public class CharacterMissionTests : SceneTest
     }
 
     [Fact]
-    public void DriveCountsNothingOnFootAndFailsWhenLeftAfterASecond()
+    public void DriveCountsNothingOnFootOrInTheWrongVehicleAndFailsWhenLeftAfterASecond()
     {
         StartMission(S.drive);
         Host.Run(10);
@@ -66,8 +66,15 @@ public class CharacterMissionTests : SceneTest
         Assert.True(S.drive.GetWeAreInsideAMission());
 
         M.EnterVehicle(S.helicopter);
-        Host.Run(2);
+        Host.Run(10);
         Assert.Equal("This is not a car", S.infoText.text);
+        M.ExitVehicle();
+        Frames();
+        Assert.Equal(0, Saved.actualTotalCash);
+        Assert.True(S.drive.GetWeAreInsideAMission());
+
+        M.EnterVehicle(S.car);
+        Host.Run(2);
         M.ExitVehicle();
         Frames();
         Assert.Equal("MISSION FAILED!", S.genericInfo.text);

@@ -47,8 +47,8 @@ namespace CRPC
             switch (ownState)
             {
                 case cOwnState.driving:
-                    // Time keeps counting in any vehicle (anything but the pedestrian on foot). The
-                    // wrong type only shows a message and does not stop the timer.
+                    // Time counts only in a vehicle of an allowed type; any other vehicle only shows
+                    // a message.
                     if (MainManager.MAIN_MANAGER.mainCharacter.controllableType != GenericControllable.cControllableType.pedestrian)
                     {
                         bool yusIsInsideATrueVehicle = false;
@@ -82,8 +82,6 @@ namespace CRPC
 
                             if (weCanUseAnHelicopter)
                                 UIManager.Instance.Mission.ShowMissionInformation("This is not a helicopted");
-
-                            counterDriving += Time.deltaTime; 
                         }
                           
                     }
