@@ -15,10 +15,11 @@ public class DanceBarEntryUI : MonoBehaviour
 
     public void OnOKClick()
     {
-        // Equal cash is enough. The new balance is not saved here with SaveConfig.
+        // Equal cash is enough. The new balance is saved right away.
         if (ConfigSaver.CONFIG_SAVER.parameters.actualTotalCash >= m_Entryfee)
         {
             ConfigSaver.CONFIG_SAVER.parameters.actualTotalCash -= m_Entryfee;
+            ConfigSaver.CONFIG_SAVER.SaveConfig();
             MissionManager.MISSION_MANAGER.PlayGetMoneySoundSound();
             gameObject.SetActive(false);
             Pedestrian.MAIN_PEDESTRIAN.EnterDanceBar();

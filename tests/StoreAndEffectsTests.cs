@@ -87,6 +87,7 @@ public class StoreAndEffectsTests : SceneTest
         Assert.True(S.player.transform.position == S.danceBar.EnterPosition);
         Assert.True(Child(S.danceBar, "Interior").activeSelf);
         Assert.False(S.miniMap.activeSelf);
+        Assert.Equal(50, Reloaded().actualTotalCash);
     }
 
     [Fact]
