@@ -106,7 +106,7 @@ public class GunStore : MonoBehaviour
             gunUI.isUnlocked = true;
             m_WeaponList[index].isUnlocked = true;
             gunUI.buyText.text = "Equipped";
-            m_CashText.text = "$\t" + CRPC.ConfigSaver.CONFIG_SAVER.parameters.actualTotalCash;
+            m_CashText.text = "$ " + CRPC.ConfigSaver.CONFIG_SAVER.parameters.actualTotalCash;
             SoundManager.Instance.PlayPopUpAudio();
         }
         else

@@ -25,6 +25,7 @@ public class StoreAndEffectsTests : SceneTest
         S.gunStore.OnBuyClick(shotgun);
 
         Assert.Equal("Equipped", shotgun.buyText.text);
+        Assert.Equal("$ 200", Child(S.gunStore, "Cash").GetComponent<UnityEngine.UI.Text>().text);
         Assert.True(S.gunPurchaseUI.gameObject.activeSelf);
         Assert.Contains(S.soundAudio.Played, clip => clip.name == "PopUp");
         var save = Reloaded();
