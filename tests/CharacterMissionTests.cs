@@ -48,6 +48,17 @@ public class CharacterMissionTests : SceneTest
     }
 
     [Fact]
+    public void WithEveryWeaponUnlockedTheUnlockMissionStillPays()
+    {
+        for (int i = 0; i < 7; i++)
+            Saved.listOfUnlockedWeapons[i] = 1;
+        StartMission(S.buyWeapon);
+        Frames(3);
+        Paid(S.buyWeapon);
+        Assert.Equal("BuyWeaponMission done.\n", S.completedText.text);
+    }
+
+    [Fact]
     public void DrivingACarForFiveSecondsPays()
     {
         StartMission(S.drive);

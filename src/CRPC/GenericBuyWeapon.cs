@@ -31,6 +31,14 @@ namespace CRPC
 
                 }
 
+                // With every weapon already unlocked there is nothing to pick; the mission finishes
+                // with its own summary.
+                if (m_UnlockedWeaponList.Count == 0)
+                {
+                    Finish();
+                    return;
+                }
+
                 // Range with ints excludes the top value, so the pick stays inside the list. The
                 // pick is then turned back into the real weapon slot.
                 int randomIndex = UnityEngine.Random.Range(0, m_UnlockedWeaponList.Count);
