@@ -23,6 +23,7 @@ namespace CRPC
             {
                 // Only the first 7 weapon slots are looked at; a value of 0 in
                 // listOfUnlockedWeapons means locked.
+                m_UnlockedWeaponList.Clear();
                 for (int i = 0; i < 7; i++)
                 {
                     //means weapon is still locked
