@@ -383,12 +383,21 @@ public class PedFriend : MonoBehaviour
 
     /// <summary>
     /// Safe to call before Awake: it returns while the Animator is still unassigned. Rebind clears
-    /// all animator parameters, CarStatus included.
+    /// all animator parameters, CarStatus included. The ped leaves the seat for its Awake parent, and
+    /// a vehicle left frozen by getting in or out (its drive component off) is released.
     /// </summary>
     public void Reset()
     {
         if (m_Animator == null)
             return;
+        transform.SetParent(m_MainParent);
+        GenericVehicle vehicle = MainManager.MAIN_MANAGER.lastRealVehicle;
+        Behaviour driver = vehicle == null ? null : vehicle.controllableType == GenericControllable.cControllableType.car ? (Behaviour)vehicle.GetComponent<CarUser>() : vehicle.GetComponent<BikeUser>();
+        if (driver != null && !driver.enabled)
+        {
+            driver.enabled = true;
+            vehicle.GetComponent<Rigidbody>().isKinematic = false;
+        }
         transform.position = m_OriginalPosition;
         transform.rotation = m_OriginalRotation;
         m_Animator.Rebind();

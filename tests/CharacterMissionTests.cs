@@ -366,6 +366,13 @@ public class CharacterMissionTests : SceneTest
 
         StartMission(S.dropPed);
         Frames(2);
+        Assert.True(S.car.GetComponent<Rigidbody>().isKinematic);
+        S.car.gameObject.SendMessage("OnCollisionEnter");
+        Assert.True(S.car.GetComponent<CarUser>().enabled);
+        Assert.False(S.car.GetComponent<Rigidbody>().isKinematic);
+
+        StartMission(S.dropPed);
+        Frames(2);
         S.pedFriend.Die();
         S.genericInfo.text = "";
         Frames();
