@@ -169,6 +169,10 @@ public class MissionCutscene : GenericMission
 		m_MissionPoint.SetActive (false);
 		m_TimelineGameObject.SetActive(false);
         m_PlayableDirector.Stop();
+		if (m_TimelineGameObject2 != null) {
+			m_TimelineGameObject2.SetActive(false);
+			m_PlayableDirector2.Stop();
+		}
         m_CurrentTime = m_Time;
         UIManager.Instance.ToggleScreen (ScreenType.GameUI, true);
 		if(Pedestrian.MAIN_PEDESTRIAN != null)
