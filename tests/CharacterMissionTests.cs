@@ -37,6 +37,15 @@ public class CharacterMissionTests : SceneTest
     [Fact]
     public void UnlockingAWeaponSavesOneLockedSlotAndNamesIt()
     {
+        Enter(S.buyWeapon.gameObject);
+        Frames(2);
+        S.player.TakeDamage(100);
+        S.panel.OnAcceptClick();
+        Frames(3);
+        Assert.Equal("MISSION FAILED!", S.genericInfo.text);
+        Assert.Equal(0, System.Linq.Enumerable.Sum(Saved.listOfUnlockedWeapons) + Saved.actualTotalCash);
+        S.player.Resurrect(Vector3.zero);
+
         StartMission(S.buyWeapon);
         Frames(3);
         int slot = System.Array.IndexOf(Saved.listOfUnlockedWeapons, 1);

@@ -19,6 +19,12 @@ namespace CRPC
 
             base.DoWorkingThings();
 
+            // A dead player has already failed the mission in the base check: nothing is unlocked.
+            if (!Pedestrian.MAIN_PEDESTRIAN.GetAlive())
+            {
+                return;
+            }
+
             if (m_UnlockRandomWeapon)
             {
                 // Only the first 7 weapon slots are looked at; a value of 0 in
