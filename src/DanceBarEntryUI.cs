@@ -20,7 +20,7 @@ public class DanceBarEntryUI : MonoBehaviour
         {
             ConfigSaver.CONFIG_SAVER.parameters.actualTotalCash -= m_Entryfee;
             ConfigSaver.CONFIG_SAVER.SaveConfig();
-            MissionManager.MISSION_MANAGER.PlayGetMoneySoundSound();
+            MissionManager.MISSION_MANAGER.PlayGetMoneySound();
             gameObject.SetActive(false);
             Pedestrian.MAIN_PEDESTRIAN.EnterDanceBar();
         }

@@ -414,7 +414,7 @@ namespace CRPC
                     missionState = MissionState.paying;
                     break;
                 case MissionState.paying:
-                    MissionManager.MISSION_MANAGER.PlayGetMoneySoundSound();
+                    MissionManager.MISSION_MANAGER.PlayGetMoneySound();
                     // Pays out and marks the mission as done before starting the linked mission,
                     // so the chained mission's check against "another mission is running" is
                     // passed by force.

@@ -69,7 +69,7 @@ namespace CRPC
             m_AudioSource.PlayOneShot(m_MissionCompletedSound);
         }
 
-        public void PlayGetMoneySoundSound()
+        public void PlayGetMoneySound()
         {
             m_AudioSource.PlayOneShot(m_GetMoneySound);
         }
