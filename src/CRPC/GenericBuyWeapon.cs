@@ -11,8 +11,8 @@ namespace CRPC
     public class GenericBuyWeapon : GenericMission
     {
         public bool m_UnlockRandomWeapon;
-        //m_UnlockedWeaponList contains the index of all weapons that are still locked
-        List<int> m_UnlockedWeaponList = new List<int> ();
+        //m_LockedWeaponList contains the index of all weapons that are still locked
+        List<int> m_LockedWeaponList = new List<int> ();
 
         protected override void DoWorkingThings()
         {
@@ -29,18 +29,18 @@ namespace CRPC
             {
                 // Only the first 7 weapon slots are looked at; a value of 0 in
                 // listOfUnlockedWeapons means locked.
-                m_UnlockedWeaponList.Clear();
+                m_LockedWeaponList.Clear();
                 for (int i = 0; i < 7; i++)
                 {
                     //means weapon is still locked
                     if (ConfigSaver.CONFIG_SAVER.parameters.listOfUnlockedWeapons[i] == 0)
-                        m_UnlockedWeaponList.Add(i);
+                        m_LockedWeaponList.Add(i);
 
                 }
 
                 // With every weapon already unlocked there is nothing to pick; the mission finishes
                 // with its own summary.
-                if (m_UnlockedWeaponList.Count == 0)
+                if (m_LockedWeaponList.Count == 0)
                 {
                     Finish();
                     return;
@@ -48,9 +48,9 @@ namespace CRPC
 
                 // Range with ints excludes the top value, so the pick stays inside the list. The
                 // pick is then turned back into the real weapon slot.
-                int randomIndex = UnityEngine.Random.Range(0, m_UnlockedWeaponList.Count);
+                int randomIndex = UnityEngine.Random.Range(0, m_LockedWeaponList.Count);
 
-                randomIndex = m_UnlockedWeaponList[randomIndex];
+                randomIndex = m_LockedWeaponList[randomIndex];
 
                 ConfigSaver.CONFIG_SAVER.parameters.listOfUnlockedWeapons[randomIndex] = 1;
                 // The unlock is saved before Finish, so it is kept even if the payout never runs.
