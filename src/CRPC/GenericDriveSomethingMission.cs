@@ -51,21 +51,21 @@ namespace CRPC
                     // a message.
                     if (MainManager.MAIN_MANAGER.mainCharacter.controllableType != GenericControllable.cControllableType.pedestrian)
                     {
-                        bool yusIsInsideATrueVehicle = false;
+                        bool isInsideAnAllowedVehicle = false;
 
                         if (weCanUseACar && MainManager.MAIN_MANAGER.mainCharacter.controllableType == GenericControllable.cControllableType.car)
-                            yusIsInsideATrueVehicle = true;
+                            isInsideAnAllowedVehicle = true;
 
                         if (weCanUseABike && MainManager.MAIN_MANAGER.mainCharacter.controllableType == GenericControllable.cControllableType.motorcycle)
-                            yusIsInsideATrueVehicle = true;
+                            isInsideAnAllowedVehicle = true;
 
                         if (weCanUseAPlane && MainManager.MAIN_MANAGER.mainCharacter.controllableType == GenericControllable.cControllableType.plane)
-                            yusIsInsideATrueVehicle = true;
+                            isInsideAnAllowedVehicle = true;
 
                           if (weCanUseAnHelicopter && MainManager.MAIN_MANAGER.mainCharacter.controllableType == GenericControllable.cControllableType.helicopter)
-                            yusIsInsideATrueVehicle = true;
+                            isInsideAnAllowedVehicle = true;
                                            
-                        if (yusIsInsideATrueVehicle)
+                        if (isInsideAnAllowedVehicle)
                         {
                             counterDriving += Time.deltaTime;
                         }else
