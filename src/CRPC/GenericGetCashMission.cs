@@ -79,15 +79,15 @@ namespace CRPC
 					// Remaining amount, for example target 2500 + 2500 with 4000 now in the
 					// account leaves "1000$ left!". It is clamped at 0 so overshooting still
 					// finishes the mission.
-					float missionTime = totalCashTarget - ConfigSaver.CONFIG_SAVER.parameters.actualTotalCash;
-                    if (missionTime <= 0)
+					float cashLeft = totalCashTarget - ConfigSaver.CONFIG_SAVER.parameters.actualTotalCash;
+                    if (cashLeft <= 0)
                     {
-                        missionTime = 0.0f;
+                        cashLeft = 0.0f;
                     }
 
-                    if (missionTime > 0.0f)
+                    if (cashLeft > 0.0f)
                     {
-                        UIManager.Instance.Mission.ShowMissionInformation(missionTime.ToString() + "$ left!");
+                        UIManager.Instance.Mission.ShowMissionInformation(cashLeft.ToString() + "$ left!");
                     }
                     else
                     {

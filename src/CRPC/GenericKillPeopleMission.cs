@@ -51,15 +51,15 @@ namespace CRPC
 
                     // Remaining kills, for example 5 already killed with a target of 1 gives a
                     // total of 6, and 6 - 5 shows "1 pedestrian left!".
-                    float missionTime = totalPeopleTarget - PedestrianManager.KILLED_PEOPLE_SINCE_LAST_RESTART;
-                    if (missionTime <= 0)
+                    float peopleLeft = totalPeopleTarget - PedestrianManager.KILLED_PEOPLE_SINCE_LAST_RESTART;
+                    if (peopleLeft <= 0)
                     {
-                        missionTime = 0.0f;
+                        peopleLeft = 0.0f;
                     }
 
-                    if (missionTime > 0.0f)
+                    if (peopleLeft > 0.0f)
                     {
-                        UIManager.Instance.Mission.ShowMissionInformation(missionTime.ToString() + " pedestrian left!");
+                        UIManager.Instance.Mission.ShowMissionInformation(peopleLeft.ToString() + " pedestrian left!");
                     }
                     else
                     {
