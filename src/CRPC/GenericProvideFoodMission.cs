@@ -64,14 +64,14 @@ public class GenericProvideFoodMission : GenericMission {
 
 			case cOwnState.driveVehicleFar:
 
-				Vector3 posItV = FoodProvidingPlace.transform.position;
+				Vector3 placePosition = FoodProvidingPlace.transform.position;
 				// Height is dropped, so only horizontal distance counts. Example: place at (0,5,0)
 				// and player at (6,0,8) gives 10, not about 11.2.
-				posItV.y = 0;
-				Vector3 posHere = MainManager.MAIN_MANAGER.mainCharacter.transform.position;
-				posHere.y = 0;
+				placePosition.y = 0;
+				Vector3 playerPosition = MainManager.MAIN_MANAGER.mainCharacter.transform.position;
+				playerPosition.y = 0;
 				
-				float sR = Vector3.Distance(posItV, posHere);
+				float distance = Vector3.Distance(placePosition, playerPosition);
 
 				// The main character being the vehicle's own GameObject means the player is
 				// driving it.
@@ -84,9 +84,9 @@ public class GenericProvideFoodMission : GenericMission {
 					FoodProvidingPlace.SetActive(true);
 					// Arrival radius is 10 m. The shown distance is truncated, so 57.9 displays as
 					// "57 m".
-					if(sR > 10)
+					if(distance > 10)
 					{
-						UIManager.Instance.Mission.ShowMissionInformation( (int) sR + " m" );
+						UIManager.Instance.Mission.ShowMissionInformation( (int) distance + " m" );
 					}
 					else
 					{

@@ -54,17 +54,17 @@ public class GenericStoleAVehicleMission : GenericMission {
 				if( MainManager.MAIN_MANAGER.mainCharacter.gameObject == vehicleToStole.gameObject )
 				{
 					// Full 3D distance to the parked position, including height.
-					float sR = Vector3.Distance(MainManager.MAIN_MANAGER.mainCharacter.transform.position, vehicleBasePosition);
+					float distance = Vector3.Distance(MainManager.MAIN_MANAGER.mainCharacter.transform.position, vehicleBasePosition);
 					
 					// Strictly more than 600 m. The display counts up, so the last value shown can
 					// be "600 m".
-					if(sR > 600.0f)
+					if(distance > 600.0f)
 					{
 						ownState = cOwnState.leaveTheCar;
 					}
 					else
 					{
-						UIManager.Instance.Mission.ShowMissionInformation( (int) sR + " m" );
+						UIManager.Instance.Mission.ShowMissionInformation( (int) distance + " m" );
 					}
 				}
 				else
