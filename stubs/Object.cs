@@ -29,7 +29,6 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
-        public static Object Instantiate(Object original) => Clone(original, null, null);
         public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, null);
 
         /// <summary>Nothing to do: there is one scene only.</summary>

@@ -217,7 +217,7 @@ namespace CRPC
 
         public void LoadIndicator(GameObject indicatorPrefab)
         {
-            indicator = Instantiate(indicatorPrefab) as GameObject;
+            indicator = Instantiate(indicatorPrefab);
 
             var indicatorContainer = BasicFunctions.CreateContainerIfNotExists("_MISSIONS_INDICATORS");
             indicator.transform.parent = indicatorContainer.transform;
