@@ -75,7 +75,7 @@ namespace CRPC
                         m_BlastObjList[i].gameObject.SetActive(true);
                     }
 
-                    if (m_InfoText != string.Empty || m_InfoText != string.Empty)
+                    if (m_InfoText != string.Empty)
                     {
                         UIManager.Instance.Mission.PlayMissionInfoAnimation(false);
                         // The count is placed before m_InfoText, so with 3 targets the text reads
@@ -106,7 +106,7 @@ namespace CRPC
                         {
                             m_MissionState = MissionState.Finish;
                         }
-                        else if (m_InfoText != string.Empty || m_InfoText != string.Empty)
+                        else if (m_InfoText != string.Empty)
                         {
                             UIManager.Instance.Mission.ShowMissionInformation(m_BlastObjList.Count + m_InfoText);
                     }
